@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using Castle.Core;
+using Castle.MicroKernel;
+using Castle.Windsor;
+using Castle.Windsor.Installer;
+using Xray.Common;
+
+namespace Xray.Windsor
+{
+    public class XrayWindsor : XrayClient
+    {
+        private readonly IWindsorContainer _container;
+        private IHandler[] _handlers;
+
+        public XrayWindsor(IWindsorContainer container)
+        {
+            _container = container;
+        }
+
+        protected override Model PopulateModel()
+        {
+            var model = new Model();
+            var kernel = _container.Kernel;
+            
+            // Every handler is assignable to object, so this collects all registered components;
+            // kept in a field so AddComponentDependency can search it.
+            _handlers = kernel.GetAssignableHandlers(typeof (object));
+
+            foreach (var handler in _handlers)
+            {
+                var component = new Component();
+                component.Name = GetName(handler);
+                component.Namespace = GetNamespace(handler);
+                model.Components.Add(component);
+            }
+
+            // Dependencies are linked in a second pass because a dependency may be registered
+            // after the component that needs it, and its Component must already exist in the
+            // model.
+            foreach (var handler in _handlers)
+            {
+                var fullName = GetFullName(handler);
+                var component = model.FindComponentByFullName(fullName);
+
+                // Only the constructor with the fewest arguments is read; dependencies of other
+                // constructors are not recorded.
+                foreach (var dependency in handler.ComponentModel.Constructors.FewerArgumentsCandidate.Dependencies)
+                {
+                    var dependentType = dependency.TargetItemType;
+                    AddComponentDependency(model, component, dependentType);
+                }
+
+                foreach (var dependency in handler.ComponentModel.Properties)
+                {
+                    var dependentType = dependency.Dependency.TargetItemType;
+                    AddComponentDependency(model, component, dependentType);
+                }
+            }
+
+            return model;
+        }
+
+        private void AddComponentDependency(Model model, Component component, Type dependentType)
+        {
+            // Registrations of open generics use the generic definition as their service, so a
+            // closed type such as IRepository<User> is reduced to IRepository<> before matching.
+            var actualDependentType = dependentType.IsGenericType
+                                          ? dependentType.GetGenericTypeDefinition()
+                                          : dependentType;
+
+            var dependentHandler = _handlers.Where(x => x.ComponentModel.Service == actualDependentType).FirstOrDefault();
+            
+            // Dependencies with no registered handler, such as primitives, are left out of the
+            // diagram.
+            if (dependentHandler == null)
+            {
+                return;
+            }
+
+            var dependentFullName = GetFullName(dependentHandler);
+            var dependentComponent = model.FindComponentByFullName(dependentFullName);
+            component.AddDependent(dependentComponent);
+        }
+
+        private string GetFullName(IHandler handler)
+        {
+            return handler.ComponentModel.Implementation.FullName;
+        }
+
+        private string GetNamespace(IHandler handler)
+        {
+            return handler.ComponentModel.Implementation.Namespace;
+        }
+
+        private string GetName(IHandler handler)
+        {
+            // Dots are stripped from the implementation name.
+            return handler.ComponentModel.Implementation.Name.Replace(".", ""); ;
+        }
+    }
+}
