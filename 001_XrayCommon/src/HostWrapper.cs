@@ -23,8 +23,7 @@ namespace Xray.Common
             // address to be HTTP.
             var httpGetMetadataBehavior = new ServiceMetadataBehavior
                                        {
-                                           HttpGetEnabled = true,
-                                           MetadataExporter = { PolicyVersion = PolicyVersion.Default }
+                                           HttpGetEnabled = true
                                        };
 
             _host.Description.Behaviors.Add(httpGetMetadataBehavior);

@@ -45,7 +45,7 @@ namespace Xray.Windsor
 
                 // Only the constructor with the fewest arguments is read; dependencies of other
                 // constructors are not recorded.
-                foreach (var dependency in handler.ComponentModel.Constructors.FewerArgumentsCandidate.Dependencies)
+                foreach (var dependency in handler.ComponentModel.Constructors.OrderBy(x => x.Dependencies.Length).First().Dependencies)
                 {
                     var dependentType = dependency.TargetItemType;
                     AddComponentDependency(model, component, dependentType);
@@ -69,7 +69,7 @@ namespace Xray.Windsor
                                           ? dependentType.GetGenericTypeDefinition()
                                           : dependentType;
 
-            var dependentHandler = _handlers.Where(x => x.ComponentModel.Service == actualDependentType).FirstOrDefault();
+            var dependentHandler = _handlers.Where(x => x.ComponentModel.Services.Contains(actualDependentType)).FirstOrDefault();
             
             // Dependencies with no registered handler, such as primitives, are left out of the
             // diagram.
