@@ -21,5 +21,8 @@ namespace QuickGraph
     public class BidirectionalGraph<TVertex, TEdge> : QuikGraph.BidirectionalGraph<TVertex, TEdge>, IBidirectionalGraph<TVertex, TEdge>
         where TEdge : IEdge<TVertex>
     {
+        public BidirectionalGraph(bool allowParallelEdges) : base(allowParallelEdges)
+        {
+        }
     }
 }

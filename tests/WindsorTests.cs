@@ -56,12 +56,14 @@ namespace Xray.Tests
 
     public class WindsorTests
     {
-        [Fact]
-        public void UpdateSendsComponentsAndLinksToTheViewer()
+        [Theory]
+        [InlineData(typeof(IRepository<>), typeof(Repository<>))]
+        [InlineData(typeof(IRepository<User>), typeof(Repository<User>))]
+        public void UpdateSendsComponentsAndLinksToTheViewer(Type repository, Type implementation)
         {
             var container = new WindsorContainer();
             container.Register(
-                Component.For(typeof(IRepository<>)).ImplementedBy(typeof(Repository<>)),
+                Component.For(repository).ImplementedBy(implementation),
                 Component.For<ILogger>().ImplementedBy<Logger>(),
                 Component.For<IMailer>().ImplementedBy<Mailer>(),
                 Component.For<UserService>());

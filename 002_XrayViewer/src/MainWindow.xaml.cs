@@ -28,8 +28,9 @@ namespace Xray.Viewer
                    new ContainerXrayService(this),
                     new System.Uri("http://localhost:8999/xray"));
             // The graph starts with the placeholder vertex so the layout shows "No Components"
-            // before the first update.
-            _graphToVisualize = new BidirectionalGraph<object, IEdge<object>>();
+            // before the first update. Parallel edges are refused, as a component that leaves one
+            // model and comes back in a later one has its links reported again.
+            _graphToVisualize = new BidirectionalGraph<object, IEdge<object>>(false);
             _graphToVisualize.AddVertex(WaitingForUpdate);
             InitializeComponent();
         }

@@ -64,12 +64,14 @@ namespace Xray.Windsor
         private void AddComponentDependency(Model model, Component component, Type dependentType)
         {
             // Registrations of open generics use the generic definition as their service, so a
-            // closed type such as IRepository<User> is reduced to IRepository<> before matching.
+            // closed type such as IRepository<User> that no handler serves as it stands is reduced
+            // to IRepository<> before matching.
             var actualDependentType = dependentType.IsGenericType
                                           ? dependentType.GetGenericTypeDefinition()
                                           : dependentType;
 
-            var dependentHandler = _handlers.Where(x => x.ComponentModel.Services.Contains(actualDependentType)).FirstOrDefault();
+            var dependentHandler = _handlers.Where(x => x.ComponentModel.Services.Contains(dependentType)).FirstOrDefault()
+                                   ?? _handlers.Where(x => x.ComponentModel.Services.Contains(actualDependentType)).FirstOrDefault();
             
             // Dependencies with no registered handler, such as primitives, are left out of the
             // diagram.
@@ -85,7 +87,9 @@ namespace Xray.Windsor
 
         private string GetFullName(IHandler handler)
         {
-            return handler.ComponentModel.Implementation.FullName;
+            // Built as Component.FullName() builds it, so a closed generic implementation, whose
+            // Type.FullName carries its type arguments, is found in the model.
+            return GetNamespace(handler) + "." + GetName(handler);
         }
 
         private string GetNamespace(IHandler handler)
