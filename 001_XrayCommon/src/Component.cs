@@ -24,14 +24,14 @@ namespace Xray.Common
         [DataMember]
         public IList<Component> Dependents { get; set; }
 
-        public void AddDependent(Component depentent)
+        public void AddDependent(Component dependent)
         {
             // Contains uses the name-based Equals, so a duplicate by full name is ignored.
-            if (Dependents.Contains(depentent))
+            if (Dependents.Contains(dependent))
             {
                 return;
             }
-            Dependents.Add(depentent);
+            Dependents.Add(dependent);
         }
 
         public string FullName()

@@ -13,9 +13,9 @@ namespace Xray.Viewer
         private readonly IModelUpdate _modelView;
         private readonly ModelManager _modelManager = new ModelManager(new Model());
 
-        public ContainerXrayService(IModelUpdate model)
+        public ContainerXrayService(IModelUpdate modelView)
         {
-            _modelView = model;
+            _modelView = modelView;
         }
 
         public void Update(Model model)

@@ -50,9 +50,9 @@ namespace Xray.Viewer
                     _graphToVisualize.AddVertex(newVertex);
                 }
 
-                foreach (Pair newEdges in modelDelta.NewDependents)
+                foreach (Pair newEdge in modelDelta.NewDependents)
                 {
-                    _graphToVisualize.AddEdge(new Edge<object>(newEdges.Component, newEdges.Dependent));
+                    _graphToVisualize.AddEdge(new Edge<object>(newEdge.Component, newEdge.Dependent));
                 }
 
                 // The placeholder is dropped only once a real component exists, so an empty delta

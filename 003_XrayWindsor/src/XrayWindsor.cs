@@ -66,12 +66,12 @@ namespace Xray.Windsor
             // Registrations of open generics use the generic definition as their service, so a
             // closed type such as IRepository<User> that no handler serves as it stands is reduced
             // to IRepository<> before matching.
-            var actualDependentType = dependentType.IsGenericType
-                                          ? dependentType.GetGenericTypeDefinition()
-                                          : dependentType;
+            var dependentTypeDefinition = dependentType.IsGenericType
+                                              ? dependentType.GetGenericTypeDefinition()
+                                              : dependentType;
 
             var dependentHandler = _handlers.Where(x => x.ComponentModel.Services.Contains(dependentType)).FirstOrDefault()
-                                   ?? _handlers.Where(x => x.ComponentModel.Services.Contains(actualDependentType)).FirstOrDefault();
+                                   ?? _handlers.Where(x => x.ComponentModel.Services.Contains(dependentTypeDefinition)).FirstOrDefault();
             
             // Dependencies with no registered handler, such as primitives, are left out of the
             // diagram.
