@@ -100,7 +100,7 @@ namespace Xray.Windsor
         private string GetName(IHandler handler)
         {
             // Dots are stripped from the implementation name.
-            return handler.ComponentModel.Implementation.Name.Replace(".", ""); ;
+            return handler.ComponentModel.Implementation.Name.Replace(".", "");
         }
     }
 }
