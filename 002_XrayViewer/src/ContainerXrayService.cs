@@ -23,8 +23,7 @@ namespace Xray.Viewer
             _modelManager.ApplyUpdatedModel(model);
             // The delta is only valid right after ApplyUpdatedModel, so these two calls must stay
             // in this order.
-            var modelDelta = _modelManager.LastModelDelta();
-            _modelView.UpdateModel(modelDelta);
+            _modelView.UpdateModel(_modelManager.LastModelDelta());
         }
 
         public void ClearModel()

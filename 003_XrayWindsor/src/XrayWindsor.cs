@@ -40,21 +40,18 @@ namespace Xray.Windsor
             // model.
             foreach (var handler in _handlers)
             {
-                var fullName = GetFullName(handler);
-                var component = model.FindComponentByFullName(fullName);
+                var component = model.FindComponentByFullName(GetFullName(handler));
 
                 // Only the constructor with the fewest arguments is read; dependencies of other
                 // constructors are not recorded.
                 foreach (var dependency in handler.ComponentModel.Constructors.OrderBy(x => x.Dependencies.Length).First().Dependencies)
                 {
-                    var dependentType = dependency.TargetItemType;
-                    AddComponentDependency(model, component, dependentType);
+                    AddComponentDependency(model, component, dependency.TargetItemType);
                 }
 
                 foreach (var dependency in handler.ComponentModel.Properties)
                 {
-                    var dependentType = dependency.Dependency.TargetItemType;
-                    AddComponentDependency(model, component, dependentType);
+                    AddComponentDependency(model, component, dependency.Dependency.TargetItemType);
                 }
             }
 
@@ -80,8 +77,7 @@ namespace Xray.Windsor
                 return;
             }
 
-            var dependentFullName = GetFullName(dependentHandler);
-            var dependentComponent = model.FindComponentByFullName(dependentFullName);
+            var dependentComponent = model.FindComponentByFullName(GetFullName(dependentHandler));
             component.AddDependent(dependentComponent);
         }
 
